@@ -94,6 +94,14 @@ public class ScoreBoard : MonoBehaviour {
 				mTestScore = GUI.TextField(new Rect(pTmp - 10, 30, 80, 20), mTestScore, 10);
 				
 				int pLen = mScoreBoard.boardList.Length;
+				for(int i = 0; i < pLen; i++) {
+					if(GUI.Button(new Rect(pTmp - 10, 55 + i * 50, 100, 50), mScoreBoard.boardList[i].modeName)) {
+						sendScore(mScoreBoard.boardList[i].modeId, mTestScore);
+					}
+					if(GUI.Button(new Rect(pTmp + 90, 55 + i * 50, 100, 50), mScoreBoard.boardList[i].modeName)) {
+						openScoreBoard(i);
+					}
+				}
 			}
 		}
 	}

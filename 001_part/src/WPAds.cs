@@ -57,10 +57,16 @@ public class WPAds : MonoBehaviour {
 
 	public void createAds()
 	{
+		if (CreateWPAds != null) {
+			CreateWPAds ();
+		}
 	}
 	
 	
 	public void destroyAds()
 	{
+		if (DestroyWPAds != null) {
+			DestroyWPAds ();
+		}
 	}
 }

@@ -443,6 +443,17 @@ public class GameManagerScript : MonoBehaviour {
 	        }
 	    }
 	
+		// UIScript's pause menu: false pauses as the PauseButton does, true resumes.
+		void PauseStatus (bool running) {
+				if (running) {
+						PauseResume ();
+				} else {
+						pauseFlag = true;
+						Time.timeScale = 0;
+						beam.GetComponent<AlphaScript>().enabled = false;
+				}
+		}
+	
 	    private void PauseResume () {
 				pauseObjects.SetActive(false);
 				Time.timeScale = 1;

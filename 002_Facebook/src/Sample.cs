@@ -34,6 +34,7 @@ public class Sample : MonoBehaviour
 			// callback.
 			msgs[postNum] += System.DateTime.Now.ToString ("yyyy/MM/dd HH:mm:ss");
 			tm.text = "Proccessing..." + msgs [postNum] + "\n" + lnks [postNum];
+			GetComponent<FBPostPlugin> ().BR_FacebookPost_ (msgs [postNum], lnks [postNum], gameObject);
 		}
 		
 	}

@@ -15,7 +15,7 @@ public class TopScript : MonoBehaviour {
 			// Any release of a tap anywhere on screen leaves this screen.
 			if (Input.GetMouseButtonUp (0)){
 			Handheld.StartActivityIndicator();
-			audioObj.SendMessage("PlaySE",4);		
+			audioObj.SendMessage("SEPlay",4);		
 			Resources.UnloadUnusedAssets();
 			Application.LoadLevel("Title");	
 		}

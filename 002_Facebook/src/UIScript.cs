@@ -122,16 +122,16 @@ public class UIScript : MonoBehaviour {
 				{	
 					// Leaving the game resets the stored continuity count before the scene is
 					// reloaded.
-					PlayerPrefs.SetInt("ContinuityCount", 0);
+					PlayerPrefs.SetInt("continuityCount", 0);
 					FrameDetroy();
 					Handheld.StopActivityIndicator();
-					Application.LoadLevel("main");
+					Application.LoadLevel("Main");
 				}
 				if(hitFromCamera.transform.name == "Title")
 				{
-					PlayerPrefs.SetInt("ContinuityCount", 0);
+					PlayerPrefs.SetInt("continuityCount", 0);
 					FrameDetroy();
-					GameObject.FindWithTag("AudioObject").SendMessage("PlayBGM",1);
+					GameObject.FindWithTag("Audio").SendMessage("BGMPlay",1);
 					Time.timeScale = 1f;
 					Handheld.StopActivityIndicator();
 					Application.LoadLevel("Title");	
