@@ -37,7 +37,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in scene.ToArray()) DestroyNow(go);
-			scene.Clear(); coroutines.Clear(); destroyQueue.Clear(); touching.Clear(); scenes.Clear(); log.Clear();
+			scene.Clear(); coroutines.Clear(); destroyQueue.Clear(); touching.Clear(); scenes.Clear(); log.Clear(); ids.Clear();
 			PlayerPrefs.ints.Clear(); Social.best.Clear();
 			pendingLoad = null; guiClick = null; guiFocus = null; guiText = null; keyboard = null; pointerHeld = false;
 			Input.held = Input.down = Input.up = false; Input.mousePosition = Vector3.zero;
@@ -258,13 +258,15 @@ namespace UnityEngine
 			}
 			List<KeyValuePair<long, long>> now2 = new List<KeyValuePair<long, long>>();
 			List<KeyValuePair<Collider, Collider>> enter = new List<KeyValuePair<Collider, Collider>>();
-			for (int i = 0; i < all.Count; i++)
-				for (int j = i + 1; j < all.Count; j++)
+			List<int> bodies = new List<int>();
+			for (int i = 0; i < all.Count; i++) if (all[i].GetComponent<Rigidbody>() != null) bodies.Add(i);
+			foreach (int i in bodies)
+				for (int j = 0; j < all.Count; j++)
 				{
 					Collider a = all[i], b = all[j];
-					if (a.go == b.go || (a.GetComponent<Rigidbody>() == null && b.GetComponent<Rigidbody>() == null)) continue;
+					if (a.go == b.go || (j < i && bodies.Contains(j))) continue;
 					if (!swept[a].Overlaps(swept[b])) continue;
-					KeyValuePair<long, long> key = new KeyValuePair<long, long>(Id(a), Id(b));
+					KeyValuePair<long, long> key = new KeyValuePair<long, long>(Math.Min(Id(a), Id(b)), Math.Max(Id(a), Id(b)));
 					now2.Add(key);
 					if (!touching.Contains(key)) enter.Add(new KeyValuePair<Collider, Collider>(a, b));
 				}
