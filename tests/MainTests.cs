@@ -76,6 +76,7 @@ public class MainTests
 			p.Do("wait 0.5", "tap StageCutin");
 			Assert.Equal("50", p.Text("TargetNumber"));
 			for (int i = 0; i < 6; i++) p.Do("tap Bottom");
+			Assert.InRange(Play.Find("TutorialTarget").GetComponent<Renderer>().material.color.a, 0.01f, 1.1f);
 			p.Until(() => Play.Script<TutorialScript>("Tutorial").TutorialCount == 9);
 			p.Do("tap ActivePlane");
 			p.Until(() => Play.Script<GameManagerScript>("GameManager").initFlag);

@@ -40,6 +40,16 @@ public class Play : IDisposable
 
 	public void StopServer() { server.StopAsync().Wait(); server = null; }
 
+	/// <summary>Another device's request, straight to the ranking stand-in in plain JSON.</summary>
+	public void Post(string request, string json)
+	{
+		using (System.Net.Http.HttpClient client = new System.Net.Http.HttpClient())
+		{
+			var form = new System.Net.Http.FormUrlEncodedContent(new[] { new System.Collections.Generic.KeyValuePair<string, string>("reqParam", json) });
+			client.PostAsync(server.Urls.First() + "/async/" + request, form).Result.EnsureSuccessStatusCode();
+		}
+	}
+
 	public string Do(params string[] lines) { return string.Concat(lines.Select(Game.Run)); }
 
 	/// <summary>The text `look` shows for an active TextMesh (path "parent/name" or "name"), or null.</summary>
