@@ -88,7 +88,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger = true;
 		[NonSerialized] internal Bounds prev;
 		[NonSerialized] internal long prevAt = -1;
 		public virtual Bounds bounds { get { return BoxAt(Vector3.zero, Vector3.one); } }
@@ -110,8 +109,6 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public bool isKinematic;
-		public bool useGravity;
 	}
 
 	public struct RaycastHit
@@ -158,8 +155,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5f;
-		public bool orthographic = true;
-		public float depth;
 
 		public static Camera main
 		{
@@ -207,24 +202,18 @@ namespace UnityEngine
 	{
 		public Texture texture;
 	}
-	public class GUIText : Behaviour
-	{
-		public string text = string.Empty;
-	}
+	public class GUIText : Behaviour { }
 
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
 		public bool loop;
-		public bool isPlaying { get; private set; }
 		public void Play()
 		{
-			isPlaying = true;
 			Debug.Log("[AudioSource] " + name + ": " + (clip == null ? "(none)" : clip.name) + (loop ? " (loop)" : string.Empty));
 		}
 		public void Stop()
 		{
-			isPlaying = false;
 			Debug.Log("[AudioSource] " + name + ": stop");
 		}
 	}

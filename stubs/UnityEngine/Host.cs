@@ -43,7 +43,7 @@ namespace UnityEngine
 			Input.held = Input.down = Input.up = false; Input.mousePosition = Vector3.zero;
 			Time.timeScale = 1; Time.time = 0; Time.deltaTime = 0; frameCount = 0;
 			Screen.width = 640; Screen.height = 960;
-			Application.loadedLevelName = null; Application.loadedLevel = -1;
+			Application.loadedLevelName = null;
 		}
 
 		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
@@ -128,7 +128,6 @@ namespace UnityEngine
 		{
 			if (index < 0 || index >= scenes.Count) { Debug.Log("Level " + index + " couldn't be loaded"); return; }
 			foreach (GameObject go in scene.ToArray()) if (go.transform.parent == null && !go.persistent) DestroyNow(go);
-			Application.loadedLevel = index;
 			Application.loadedLevelName = scenes[index].Key;
 			building = true;
 			try { scenes[index].Value(); }
@@ -186,7 +185,7 @@ namespace UnityEngine
 
 		static GameObject CloneTree(GameObject src, Transform parent, Dictionary<object, object> map)
 		{
-			GameObject go = new GameObject(src.name) { tag = src.tag, layer = src.layer, m_Active = src.m_Active };
+			GameObject go = new GameObject(src.name) { tag = src.tag, m_Active = src.m_Active };
 			map[src] = go;
 			foreach (Component c in src.components)
 				map[c] = c is Transform ? go.transform : go.Attach((Component)Activator.CreateInstance(c.GetType(), true));

@@ -36,7 +36,6 @@ namespace UnityEngine
 	{
 		static int frameRate = -1;
 		public static string loadedLevelName { get; internal set; }
-		public static int loadedLevel { get; internal set; }
 		public static void LoadLevel(string name) { Host.pendingLoad = Host.SceneIndex(name); }
 		public static void LoadLevel(int index) { Host.pendingLoad = index; }
 		public static void OpenURL(string url) { Debug.Log("[OpenURL] " + url); }
@@ -75,9 +74,8 @@ namespace UnityEngine
 
 	public static class Handheld
 	{
-		public static bool activityIndicator { get; private set; }
-		public static void StartActivityIndicator() { activityIndicator = true; }
-		public static void StopActivityIndicator() { activityIndicator = false; }
+		public static void StartActivityIndicator() { }
+		public static void StopActivityIndicator() { }
 	}
 
 	public static class Resources
@@ -95,8 +93,6 @@ namespace UnityEngine
 			Host.log.Add(line);
 			if (Host.echo) Console.WriteLine(line);
 		}
-		public static void LogError(object message) { Log(message); }
-		public static void LogWarning(object message) { Log(message); }
 	}
 
 	public static class GUI
