@@ -87,7 +87,9 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
+		static long count;
 		public bool enabled = true;
+		[NonSerialized] internal readonly long id = ++count;
 		[NonSerialized] internal Bounds prev;
 		[NonSerialized] internal long prevAt = -1;
 		public virtual Bounds bounds { get { return BoxAt(Vector3.zero, Vector3.one); } }

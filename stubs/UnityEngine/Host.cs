@@ -12,10 +12,9 @@ namespace UnityEngine
 		internal static List<GameObject> scene = new List<GameObject>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
 		internal static List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
-		internal static List<KeyValuePair<long, long>> touching = new List<KeyValuePair<long, long>>();
+		internal static HashSet<KeyValuePair<long, long>> touching = new HashSet<KeyValuePair<long, long>>();
 		static List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
 		static Dictionary<string, MethodInfo[]> methods = new Dictionary<string, MethodInfo[]>();
-		static Dictionary<object, long> ids = new Dictionary<object, long>(ReferenceEqualityComparer.Instance);
 		internal static bool building, echo;
 		internal static int? pendingLoad;
 		internal static long moveClock;
@@ -37,7 +36,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in scene.ToArray()) DestroyNow(go);
-			scene.Clear(); coroutines.Clear(); destroyQueue.Clear(); touching.Clear(); scenes.Clear(); log.Clear(); ids.Clear();
+			scene.Clear(); coroutines.Clear(); destroyQueue.Clear(); touching.Clear(); scenes.Clear(); log.Clear();
 			PlayerPrefs.ints.Clear(); Social.best.Clear();
 			pendingLoad = null; guiClick = null; guiFocus = null; guiText = null; keyboard = null; pointerHeld = false;
 			Input.held = Input.down = Input.up = false; Input.mousePosition = Vector3.zero;
@@ -227,13 +226,6 @@ namespace UnityEngine
 					foreach (Component c in go.components.ToArray()) if (c is Collider && ((Collider)c).enabled) yield return (Collider)c;
 		}
 
-		static long Id(object o)
-		{
-			long id;
-			if (!ids.TryGetValue(o, out id)) ids[o] = id = ids.Count + 1;
-			return id;
-		}
-
 		// Bodies move by their velocity; a pair of colliders, one of them with a body, gets
 		// OnTriggerEnter on both sides the frame their boxes start to touch. A box is swept from
 		// where it was the frame before, unless it (or a parent) was placed there directly.
@@ -255,7 +247,7 @@ namespace UnityEngine
 				c.prev = now;
 				c.prevAt = moveClock;
 			}
-			List<KeyValuePair<long, long>> now2 = new List<KeyValuePair<long, long>>();
+			HashSet<KeyValuePair<long, long>> now2 = new HashSet<KeyValuePair<long, long>>();
 			List<KeyValuePair<Collider, Collider>> enter = new List<KeyValuePair<Collider, Collider>>();
 			List<int> bodies = new List<int>();
 			for (int i = 0; i < all.Count; i++) if (all[i].GetComponent<Rigidbody>() != null) bodies.Add(i);
@@ -265,7 +257,7 @@ namespace UnityEngine
 					Collider a = all[i], b = all[j];
 					if (a.go == b.go || (j < i && bodies.Contains(j))) continue;
 					if (!swept[a].Overlaps(swept[b])) continue;
-					KeyValuePair<long, long> key = new KeyValuePair<long, long>(Math.Min(Id(a), Id(b)), Math.Max(Id(a), Id(b)));
+					KeyValuePair<long, long> key = new KeyValuePair<long, long>(Math.Min(a.id, b.id), Math.Max(a.id, b.id));
 					now2.Add(key);
 					if (!touching.Contains(key)) enter.Add(new KeyValuePair<Collider, Collider>(a, b));
 				}
@@ -278,9 +270,7 @@ namespace UnityEngine
 		}
 		static void Trigger(Collider self, Collider other)
 		{
-			if (self.destroyed || other.destroyed || !self.go.activeInHierarchy) return;
-			foreach (Component c in self.go.components.ToArray())
-				if (c is MonoBehaviour && !c.destroyed) Call((MonoBehaviour)c, "OnTriggerEnter", true, other);
+			if (!self.destroyed && !other.destroyed) self.go.SendMessage("OnTriggerEnter", other, SendMessageOptions.DontRequireReceiver);
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
