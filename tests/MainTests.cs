@@ -133,6 +133,11 @@ public class MainTests
 			p.Do("tap Pause", "tap Retry", "wait 0.1");
 			Assert.True(p.Logged("perfetctRobotCutin", mark));
 			Assert.Equal(0, PlayerPrefs.GetInt("continuityCount"));
+			Assert.Equal(1f, Time.timeScale);
+			p.Do("wait 0.5", "tap StageCutin");
+			Vector3 scale = Play.Find("Beam").transform.localScale;
+			p.Do("wait 0.5");
+			Assert.NotEqual(scale, Play.Find("Beam").transform.localScale);
 			p.Do("wait 0.5", "tap Pause", "tap Title", "wait 0.1");
 			Assert.Equal("Title", Application.loadedLevelName);
 			Assert.True(p.Logged("BGMSource: BGM1"));

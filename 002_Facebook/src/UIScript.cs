@@ -124,6 +124,7 @@ public class UIScript : MonoBehaviour {
 					// reloaded.
 					PlayerPrefs.SetInt("continuityCount", 0);
 					FrameDetroy();
+					Time.timeScale = 1f;
 					Handheld.StopActivityIndicator();
 					Application.LoadLevel("Main");
 				}
