@@ -39,7 +39,7 @@ public class Commands
 				case "dialog": return DialogManager.Instance.Answer(w[1] == "yes") ? Step() : "no dialog is open\n";
 				case "send": return Send(w[1], w[2], w.Skip(3).ToArray());
 				case "load": Host.LoadScene(w[1]); return string.Empty;
-				case "look": return w.Length > 1 ? LookAt(w[1]) : Look();
+				case "look": return w.Length > 1 ? LookAt(string.Join(" ", w.Skip(1))) : Look();
 				case "quit": Done = true; return string.Empty;
 				default: return "unknown command: " + w[0] + "\n";
 			}
@@ -131,8 +131,14 @@ public class Commands
 		Transform t = go.transform;
 		StringBuilder sb = new StringBuilder(Path(go) + ": position " + t.position + " rotation " + t.eulerAngles + " scale " + t.localScale);
 		Renderer r = go.GetComponent<Renderer>();
-		if (r != null && r.sharedMaterial != null)
-			sb.Append(" material " + r.sharedMaterial.name + (r.sharedMaterial.mainTexture != null ? " texture " + r.sharedMaterial.mainTexture.name : string.Empty));
+		Material m = r != null ? r.sharedMaterial : null;
+		if (m != null)
+		{
+			sb.Append(" material " + m.name + (m.mainTexture != null ? " texture " + m.mainTexture.name : string.Empty));
+			sb.Append(" color " + m.color + " offset " + m.mainTextureOffset);
+			IDictionary floats = (IDictionary)typeof(Material).GetField("floats", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m);
+			if (floats.Contains("_Shininess")) sb.Append(" _Shininess " + m.GetFloat("_Shininess").ToString("F2", CultureInfo.InvariantCulture));
+		}
 		if (r is SpriteRenderer) sb.Append(" color " + ((SpriteRenderer)r).color);
 		return sb.Append(" active " + go.activeInHierarchy + "\n").ToString();
 	}
