@@ -139,7 +139,7 @@ public class Commands
 			IDictionary floats = (IDictionary)typeof(Material).GetField("floats", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m);
 			if (floats.Contains("_Shininess")) sb.Append(" _Shininess " + m.GetFloat("_Shininess").ToString("F2", CultureInfo.InvariantCulture));
 		}
-		if (r is SpriteRenderer) sb.Append(" color " + ((SpriteRenderer)r).color);
+		if (r is SpriteRenderer) sb.Append(" sprite color " + ((SpriteRenderer)r).color);
 		return sb.Append(" active " + go.activeInHierarchy + "\n").ToString();
 	}
 }
