@@ -43,6 +43,8 @@ public class PartsTests
 			Assert.Equal(180f, Play.Find("SwipeCard").transform.eulerAngles.y, 1);
 			p.Do("drag SwipeCard 0 200", "wait 1");
 			Assert.Equal(0f, Play.Find("SwipeCard").transform.eulerAngles.y % 360, 1);
+			p.Do("drag SwipeCard 0 -400", "wait 1");
+			Assert.Equal(180f, Play.Find("SwipeCard").transform.eulerAngles.y, 1);
 		}
 	}
 

@@ -60,8 +60,8 @@ public class SwipeCtrl : MonoBehaviour
 	void touchMove( Vector3 pPosition )
 	{
 		Debug.Log( "swipe:touchMove" );
-		// Vertical drift beyond comfortZone screen pixels while held cancels the swipe.
-		if( Mathf.Abs( pPosition.y - startPos.y ) > comfortZone )
+		// Horizontal drift beyond comfortZone screen pixels while held cancels the swipe.
+		if( Mathf.Abs( pPosition.x - startPos.x ) > comfortZone )
 		{
 			couldBeSwipe = false;
 		}
