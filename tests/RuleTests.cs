@@ -47,5 +47,6 @@ public class RuleTests
 		Assert.InRange(max, 2f, 2.1f);
 		Assert.InRange(min, 0.4f, 0.5f);
 		Assert.Equal(1f, beam.transform.localScale.z);
+		Assert.Equal(Color.white, beam.GetComponent<Renderer>().material.color);
 	}
 }

@@ -73,7 +73,8 @@ public class AlphaScript : MonoBehaviour {
 		}
 
 		//colorをオブジェクトに設定
-		gameObject.renderer.material.color = _color;
+		if (alpha)
+			gameObject.renderer.material.color = _color;
 		deltatimeUpdate ();
 
 	}

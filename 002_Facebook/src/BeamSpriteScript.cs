@@ -19,15 +19,14 @@ public class BeamSpriteScript : MonoBehaviour {
 		offset = new Vector2[8];
 		//各配列にベクトル値（スプライト画像格納場所）入力
 		offset[0] = new Vector2 (0.0f, 0.75f);
-		// Two columns, four rows, each frame a quarter tall; frame 7 repeats frame 6, which holds
-		// the last cell longer.
+		// Two columns, four rows, each frame a quarter tall, read left to right from the top.
 		offset[1] = new Vector2 (0.5f, 0.75f);
 		offset[2] = new Vector2 (0.0f, 0.5f);
 		offset[3] = new Vector2 (0.5f, 0.5f);
 		offset[4] = new Vector2 (0.0f, 0.25f);
 		offset[5] = new Vector2 (0.5f, 0.25f);
 		offset[6] = new Vector2 (0.0f, 0.0f);
-		offset[7] = new Vector2 (0.0f, 0.0f);
+		offset[7] = new Vector2 (0.5f, 0.0f);
 
 		//サブルーチン呼び出し
 		StartCoroutine ("AnimationLoop");

@@ -283,7 +283,7 @@ public class MenuScript : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Hides the icon objects and icon ad while help is open; CloseHelp loads the icon ad again.
+    /// Hides the icon objects and icon ad while help is open; CloseHelp shows them again.
     /// </summary>
     void    HelpOpen(){
 		
@@ -305,6 +305,8 @@ public class MenuScript : MonoBehaviour {
 	void	CloseHelp(){
 		helpPlane.SetActive(false);
 		helpCloseButton.SetActive(false);
+		IconObject[0].SetActive(true);
+		IconObject[1].SetActive(true);
 		helpFlag = false;
 		audioObject.SendMessage("SEPlay",2);
         HelpNum = 0;

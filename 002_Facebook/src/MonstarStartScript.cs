@@ -12,7 +12,7 @@ public class MonstarStartScript : MonoBehaviour {
 			if(moveMotionFlag == false){
 					StartCoroutine("MonstarWalk");
 			}else{
-					gameObject.transform.rotation = new Quaternion(0,0,0,0);
+					gameObject.transform.rotation = Quaternion.identity;
 					iTween.MoveBy (gameObject, iTween.Hash ("x", -100, "time", 1));
 			}
     }
@@ -37,7 +37,7 @@ public class MonstarStartScript : MonoBehaviour {
 			}
 			
 			if(gameObject.transform.rotation.z != 0){
-					gameObject.transform.rotation = new Quaternion(0,0,0,0);
+					gameObject.transform.rotation = Quaternion.identity;
 			}
 	}
 	
