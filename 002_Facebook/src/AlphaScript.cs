@@ -70,11 +70,11 @@ public class AlphaScript : MonoBehaviour {
 				
 				colorFlag = true;
 			}
+
+			//colorをオブジェクトに設定
+			gameObject.renderer.material.color = _color;
 		}
 
-		//colorをオブジェクトに設定
-		if (alpha)
-			gameObject.renderer.material.color = _color;
 		deltatimeUpdate ();
 
 	}
